@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class CarScript : MonoBehaviour {
+
+	public Image HealthBar;
+	public GameObject youLose;
+	private ParticleSystem par;
+
+	private float health = 100f;
+	private float cur_health;
+	private float passingHealth;
+
+	// Use this for initialization
+	void Start () {
+
+		cur_health = health;
+		par = GetComponent<ParticleSystem> ();
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	
+	}
+
+	/// <summary>
+	/// Health is converted to a 0 to 1 fraction for the bar; for example a value of 25 leaves 75 of
+	/// 100, a fill of 0.75.
+	/// </summary>
+	public void CarDamage(float amount, Vector3 hitpoint){
+	
+		cur_health -= amount;
+		float health0 = (cur_health / health);
+		Debug.Log (health0);
+		// Every hit after health reaches zero shows the ad and the defeat screen again.
+		if (health0 <= 0) {
+		
+			ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
+			par.Play();
+			youLose.SetActive(true);
+		}
+
+		HealthBarControl (health0);
+	}
+
+	public void HealthBarControl( float myHealth ){
+	
+		HealthBar.fillAmount = myHealth;
+	
+	}
+}
