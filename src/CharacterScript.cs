@@ -270,6 +270,8 @@ public class CharacterScript : MonoBehaviour {
 	void Update () {
 
 	har = speed;
+		// Follows the robot's own Animator, so AddForce sees a kick while it plays.
+		currentState = anim.GetCurrentAnimatorStateInfo (0).IsName ("Kick") ? Megatron2AnimationStates.Kick : Megatron2AnimationStates.Idle;
 		
 	}
 

@@ -11,6 +11,24 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void KickingFootPushesTheBodyUpAndAlongTheTargetOtherwiseNot () {
+		Scene s = Scene.Build ();
+		Scene.Run (0.1f);
+		s.robot.KickAttack ();
+		Scene.Run (0.1f);
+		Scene.Touch (s.body, s.foot);
+		Assert.Equal (new Vector3 (0f, 2000f, 1000f), s.body.GetComponent<Rigidbody> ().velocity);
+
+		s = Scene.Build ();
+		Scene.Run (0.1f);
+		Scene.Touch (s.body, s.foot);
+		s.robot.PunchAttack ();
+		Scene.Run (0.1f);
+		Scene.Touch (s.body, s.foot);
+		Assert.Equal (Vector3.zero, s.body.GetComponent<Rigidbody> ().velocity);
+	}
+
+	[Fact]
 	public void CameraSwitchTurnsTheMainCameraOnThenSwaps () {
 		Scene s = Scene.Build ();
 		s.cameraSwitch.OnClick ();
