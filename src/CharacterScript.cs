@@ -319,7 +319,7 @@ public class CharacterScript : MonoBehaviour {
 
 	public void JumpForce () {
 	
-		// Only sets a field, which move never reads.
+		// move pushes the body up by it on the next physics step.
 		moveDirection1.y = jumpForce;
 	}
 
@@ -340,9 +340,11 @@ public class CharacterScript : MonoBehaviour {
 		
 		Movement.Set (h, 0f, v);
 		Movement = Movement * Time.deltaTime * speed;
-		// The force includes the world position, so the push depends on where the robot stands,
-		// not only on the input.
-		rigi.AddForce (transform.position + Movement);
+		// Moves the body to its next position, by the input alone.
+		rigi.MovePosition (transform.position + Movement);
+		// A jump set by JumpForce is handed on once.
+		rigi.AddForce (moveDirection1);
+		moveDirection1 = Vector3.zero;
 	}
 	
 	 void Animating(float h, float v){

@@ -153,6 +153,8 @@ namespace UnityEngine {
 
 		// Mass 1 and one step: the force is added to the velocity.
 		public void AddForce (Vector3 force) { velocity = velocity + force; }
+
+		public void MovePosition (Vector3 position) { transform.position = position; }
 	}
 
 	public struct AnimatorStateInfo {

@@ -29,6 +29,39 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void StickMovesTheRobotBySpeedAndTimeAndAtRestItStays () {
+		Scene s = Scene.Build ();
+		s.robot.transform.position = new Vector3 (10f, 0f, 0f);
+		ETCInput.SetAxis ("Horizontal", 0.5f);
+		ETCInput.SetAxis ("Vertical", 1f);
+		Scene.Run (0.1f);
+		Assert.Equal (new Vector3 (10.15f, 0f, 0.3f), s.robot.transform.position);
+		Assert.Equal (1f, s.robot.GetComponent<Animator> ().GetFloat ("Speed"));
+		Assert.Equal (1f, s.robot.GetComponent<Animator> ().GetFloat ("SpeedN"));
+		ETCInput.SetAxis ("Horizontal", 0f);
+		ETCInput.SetAxis ("Vertical", 0f);
+		Scene.Run (0.1f);
+		Assert.Equal (new Vector3 (10.15f, 0f, 0.3f), s.robot.transform.position);
+		Assert.Equal (Vector3.zero, s.robot.GetComponent<Rigidbody> ().velocity);
+	}
+
+	[Fact]
+	public void KeysTransformAndJumpAndTheJumpButtonPushesUpOnce () {
+		Scene s = Scene.Build ();
+		Rigidbody rigi = s.robot.GetComponent<Rigidbody> ();
+		Input.SetKey ("x", true);
+		Scene.Run (0.1f);
+		Assert.True (Playing (s.robot, "Transform"));
+		Input.SetKey ("space", true);
+		Scene.Run (0.2f);
+		Assert.True (s.robot.GetComponent<Animator> ().GetBool ("Jump"));
+		Assert.Equal (1500f, rigi.velocity.y);
+		s.robot.JumpForce ();
+		Scene.Run (0.2f);
+		Assert.Equal (3000f, rigi.velocity.y);
+	}
+
+	[Fact]
 	public void CameraSwitchTurnsTheMainCameraOnThenSwaps () {
 		Scene s = Scene.Build ();
 		s.cameraSwitch.OnClick ();
