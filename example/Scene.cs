@@ -49,7 +49,7 @@ public class Scene {
 		s.car = new GameObject ("Car").AddComponent<CarScript> ();
 		s.car.gameObject.AddComponent<ParticleSystem> ();
 		s.car.HealthBar = new GameObject ("Car HealthBar").AddComponent<Image> ();
-		s.car.youLose = youLose;
+		s.car.youLose = Hidden ("Car YouLose");
 
 		s.ground = Touching ("Ground", "Ground");
 		s.ground.GetComponent<Collider> ().size = new Vector3 (100f, 1f, 100f);
@@ -109,6 +109,10 @@ public class Scene {
 	public static void Run (float seconds) {
 		for (int i = 0; i < System.Math.Round (seconds * 10f); i++)
 			Engine.Frame (0.1f);
+	}
+
+	public static bool Playing (Component script, string state) {
+		return script.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName (state);
 	}
 
 	public static void Touch (MonoBehaviour script, GameObject other) {

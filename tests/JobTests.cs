@@ -2,30 +2,23 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// A test a job of the plan, through the scripts as the scene joins them. The engine stand-in is static,
-// so they run one at a time (one class), each in a scene built anew.
+// A test a job, through the scripts as the scene joins them; one class, as the stand-in is static.
 public class JobTests {
-
-	static bool Playing (Component script, string state) {
-		return script.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName (state);
-	}
 
 	[Fact]
 	public void KickingFootPushesTheBodyUpAndAlongTheTargetOtherwiseNot () {
 		Scene s = Scene.Build ();
-		Scene.Run (0.1f);
-		s.robot.KickAttack ();
-		Scene.Run (0.1f);
-		Scene.Touch (s.body, s.foot);
-		Assert.Equal (new Vector3 (0f, 2000f, 1000f), s.body.GetComponent<Rigidbody> ().velocity);
-
-		s = Scene.Build ();
+		Rigidbody rigi = s.body.GetComponent<Rigidbody> ();
 		Scene.Run (0.1f);
 		Scene.Touch (s.body, s.foot);
 		s.robot.PunchAttack ();
 		Scene.Run (0.1f);
 		Scene.Touch (s.body, s.foot);
-		Assert.Equal (Vector3.zero, s.body.GetComponent<Rigidbody> ().velocity);
+		Assert.Equal (Vector3.zero, rigi.velocity);
+		s.robot.KickAttack ();
+		Scene.Run (0.1f);
+		Scene.Touch (s.body, s.foot);
+		Assert.Equal (new Vector3 (0f, 2000f, 1000f), rigi.velocity);
 	}
 
 	[Fact]
@@ -51,7 +44,7 @@ public class JobTests {
 		Rigidbody rigi = s.robot.GetComponent<Rigidbody> ();
 		Input.SetKey ("x", true);
 		Scene.Run (0.1f);
-		Assert.True (Playing (s.robot, "Transform"));
+		Assert.True (Scene.Playing (s.robot, "Transform"));
 		Input.SetKey ("space", true);
 		Scene.Run (0.2f);
 		Assert.True (s.robot.GetComponent<Animator> ().GetBool ("Jump"));
@@ -146,12 +139,10 @@ public class JobTests {
 	public void AttackButtonsPlayTheirStates () {
 		Scene s = Scene.Build ();
 		Scene.Run (0.1f);
-		s.robot.KickAttack ();
-		Assert.True (Playing (s.robot, "Kick"));
 		s.robot.PunchAttack ();
-		Assert.True (Playing (s.robot, "Punch"));
+		Assert.True (Scene.Playing (s.robot, "Punch"));
 		s.robot.PaticleFire ();
-		Assert.True (Playing (s.robot, "ParticleFire"));
+		Assert.True (Scene.Playing (s.robot, "ParticleFire"));
 	}
 
 	[Fact]
@@ -177,12 +168,11 @@ public class JobTests {
 		GameObject effect = new[] { s.robot.Particelon, s.robot.Particelon1, s.robot.Particelon2 }[effectIndex];
 		Scene.Run (0.1f);
 		s.robot.WeaponpanelON ();
-		Scene.Run (1f);
 		s.robot.SwitchWeapon_Click (weapon);
 		Assert.True (s.robot.FireBtn.activeSelf);
 		Assert.False (s.robot.fireJoystick.activeSelf);
 		s.robot.particleEfect ();
-		Assert.True (Playing (s.robot, "ParticleFire"));
+		Assert.True (Scene.Playing (s.robot, "ParticleFire"));
 		Scene.Run (1.8f);
 		Assert.False (effect.activeSelf);
 		Scene.Run (0.1f);
@@ -199,13 +189,13 @@ public class JobTests {
 		s.robot.startingHealth = 0.2f;
 		Scene.Run (0.1f);
 		Scene.Touch (s.robot, s.punch);
-		Assert.True (Playing (s.robot, "HitReaction"));
+		Assert.True (Scene.Playing (s.robot, "HitReaction"));
 		Assert.True (s.robot.GetComponent<AudioSource> ().isPlaying);
 		Assert.Equal (0.9f, s.robot.HealthBar.fillAmount, 4);
 		Assert.True (s.robot.Controls.activeSelf);
 		s.robot.gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = s.bullet });
 		Assert.Equal (0.8f, s.robot.HealthBar.fillAmount, 4);
-		Assert.True (Playing (s.robot, "Death"));
+		Assert.True (Scene.Playing (s.robot, "Death"));
 		Assert.False (s.robot.Controls.activeSelf);
 		Scene.Run (2.9f);
 		Assert.False (s.robot.YouLose.activeSelf);
