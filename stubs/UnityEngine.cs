@@ -209,9 +209,9 @@ namespace UnityEngine {
 
 		// Hits the bounds of an active collider within maxDistance, past the ray's start (not from inside).
 		public static bool Raycast (Vector3 origin, Vector3 direction, float maxDistance) {
+			float[] p = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
 			foreach (Collider c in GameObject.scene.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<Collider> ())) {
 				Bounds b = c.bounds;
-				float[] p = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
 				float[] mid = { b.center.x, b.center.y, b.center.z }, half = { b.extents.x, b.extents.y, b.extents.z };
 				float near = 0f, far = maxDistance;
 				for (int i = 0; i < 3; i++) {
