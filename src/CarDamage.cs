@@ -24,6 +24,7 @@ public class CarDamage : MonoBehaviour {
 	private Animator roboAnim;
 
 	private bool damaged;
+	private bool isDead;
 	private ParticleSystem par;
 
 	public DragonGrounded isgrounded;
@@ -96,9 +97,9 @@ public class CarDamage : MonoBehaviour {
 		damaged = true;
 		currentHealth -= amount;
 		HealthBar.fillAmount -= amount;
-		// Every hit at or below zero runs this block again and schedules another StopTime.
-		if (currentHealth <= 0f) {
+		if (currentHealth <= 0f && !isDead) {
 
+			isDead = true;
 			audi.Play();
 			par.Play();
 			Controls.SetActive(false);

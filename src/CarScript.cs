@@ -11,6 +11,7 @@ public class CarScript : MonoBehaviour {
 	private float health = 100f;
 	private float cur_health;
 	private float passingHealth;
+	private bool isDead;
 
 	// Use this for initialization
 	void Start () {
@@ -35,9 +36,9 @@ public class CarScript : MonoBehaviour {
 		cur_health -= amount;
 		float health0 = (cur_health / health);
 		Debug.Log (health0);
-		// Every hit after health reaches zero shows the ad and the defeat screen again.
-		if (health0 <= 0) {
+		if (health0 <= 0 && !isDead) {
 		
+			isDead = true;
 			ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
 			par.Play();
 			youLose.SetActive(true);

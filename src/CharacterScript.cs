@@ -33,7 +33,7 @@ public class CharacterScript : MonoBehaviour {
 	public Image HealthBar;
 
 	public float speed = 3f;
-	public float startingHealth = 100f;
+	public float startingHealth = 1f;
 	public float jumpForce = 1500f;
 
 	Vector3 moveDirection = Vector3.zero;
@@ -355,16 +355,16 @@ public class CharacterScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Health starts at 100 while the bar fill runs 0 to 1, so a hit of 0.1 removes 0.1 from both.
+	/// Health and the bar fill both run from 1 to 0, so a hit of 0.1 removes 0.1 from both.
 	/// </summary>
 	public void TakeDamage(float amount, Vector3 hitpoint){
 
 		damaged = true;
 		currentHealth -= amount;
 		HealthBar.fillAmount -= amount;
-		// Each hit at or below zero restarts the death animation and schedules another Wait.
-		if (currentHealth <= 0f) {
+		if (currentHealth <= 0f && !isDead) {
 
+			isDead = true;
 			anim.Play("Death");
 			Controls.SetActive(false);
 			Invoke("Wait", 3f);

@@ -1,25 +1,15 @@
-// Stand-in for the Chartboost ad service, which is not rebuilt: it shows no ad and writes the request
-// to the log.
+// Stand-in for the Chartboost ad service, which is not rebuilt: it shows no ad, logs the request and
+// counts it.
 namespace ChartboostSDK {
 
-	public class CBLocation {
-
-		public static readonly CBLocation Default = new CBLocation ("Default");
-
-		readonly string name;
-
-		CBLocation (string name) {
-			this.name = name;
-		}
-
-		public override string ToString () {
-			return name;
-		}
-	}
+	public enum CBLocation { Default }
 
 	public static class Chartboost {
 
+		public static int requests;
+
 		public static void showInterstitial (CBLocation location) {
+			requests++;
 			UnityEngine.Debug.Log ("Ad stand-in: interstitial requested at " + location + ", none shown");
 		}
 	}

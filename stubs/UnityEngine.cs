@@ -278,6 +278,7 @@ namespace UnityEngine {
 			Time.timeScale = 1f;
 			Input.held.Clear ();
 			ETCInput.axes.Clear ();
+			ChartboostSDK.Chartboost.requests = 0;
 		}
 
 		// One frame of the given seconds, scaled by timeScale: Invoke and WaitForSeconds count it.

@@ -87,6 +87,7 @@ public class JobTests {
 		Assert.Equal (0.96f, s.dragon.HealthBar.fillAmount, 4);
 		while (s.dragon.Controls.activeSelf)
 			Scene.Touch (s.dragon, s.bullet);
+		Scene.Touch (s.dragon, s.bullet);
 		Assert.Equal (0f, s.dragon.HealthBar.fillAmount, 4);
 		Assert.True (s.dragon.GetComponent<AudioSource> ().isPlaying);
 		Assert.True (s.dragon.GetComponent<ParticleSystem> ().isPlaying);
@@ -95,6 +96,7 @@ public class JobTests {
 		Scene.Run (0.2f);
 		Assert.Equal (0f, Time.timeScale);
 		Assert.True (s.dragon.Youlose.activeSelf);
+		Assert.Equal (1, ChartboostSDK.Chartboost.requests);
 	}
 
 	[Fact]
@@ -121,6 +123,8 @@ public class JobTests {
 		Assert.Equal (0f, s.car.HealthBar.fillAmount);
 		Assert.True (s.car.GetComponent<ParticleSystem> ().isPlaying);
 		Assert.True (s.car.youLose.activeSelf);
+		s.car.CarDamage (25f, Vector3.zero);
+		Assert.Equal (1, ChartboostSDK.Chartboost.requests);
 	}
 
 	[Fact]
@@ -186,15 +190,16 @@ public class JobTests {
 	[Fact]
 	public void RobotLosesHealthToPunchesAndBulletsAndIsDefeatedAtZero () {
 		Scene s = Scene.Build ();
-		s.robot.startingHealth = 0.2f;
 		Scene.Run (0.1f);
 		Scene.Touch (s.robot, s.punch);
 		Assert.True (Scene.Playing (s.robot, "HitReaction"));
 		Assert.True (s.robot.GetComponent<AudioSource> ().isPlaying);
 		Assert.Equal (0.9f, s.robot.HealthBar.fillAmount, 4);
-		Assert.True (s.robot.Controls.activeSelf);
-		s.robot.gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = s.bullet });
-		Assert.Equal (0.8f, s.robot.HealthBar.fillAmount, 4);
+		for (int i = 0; i < 10; i++) {
+			Assert.Equal (i < 9, s.robot.Controls.activeSelf);
+			s.robot.gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = s.bullet });
+		}
+		Assert.Equal (0f, s.robot.HealthBar.fillAmount, 4);
 		Assert.True (Scene.Playing (s.robot, "Death"));
 		Assert.False (s.robot.Controls.activeSelf);
 		Scene.Run (2.9f);
@@ -202,6 +207,7 @@ public class JobTests {
 		Scene.Run (0.2f);
 		Assert.True (s.robot.YouLose.activeSelf);
 		Assert.Equal (0f, Time.timeScale);
+		Assert.Equal (1, ChartboostSDK.Chartboost.requests);
 	}
 
 	[Fact]
