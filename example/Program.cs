@@ -35,7 +35,7 @@ public static class Program {
 		Scene.Run (0.1f);
 		bool transform = Scene.Playing (robot, "Transform");
 		Input.SetKey ("space", true);
-		Scene.Run (0.1f);
+		Scene.Run (0.2f);
 		float y = robot.GetComponent<Rigidbody> ().velocity.y;
 		robot.JumpForce ();
 		Scene.Run (0.1f);

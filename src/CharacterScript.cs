@@ -68,6 +68,7 @@ public class CharacterScript : MonoBehaviour {
 
 	bool damaged;
 	bool isDead;
+	bool jump;
 
 	AudioSource audi;
 
@@ -270,6 +271,7 @@ public class CharacterScript : MonoBehaviour {
 	void Update () {
 
 	har = speed;
+		jump |= Input.GetKeyDown ("space");
 		// Follows the robot's own Animator, so AddForce sees a kick while it plays.
 		currentState = anim.GetCurrentAnimatorStateInfo (0).IsName ("Kick") ? Megatron2AnimationStates.Kick : Megatron2AnimationStates.Idle;
 		
@@ -305,10 +307,10 @@ public class CharacterScript : MonoBehaviour {
 		
 		}
 
-		// GetKeyDown is read in FixedUpdate, so a press can be missed when no physics step falls
-		// in that frame.
-		if (Input.GetKeyDown ("space")) {
+		// A press read in Update jumps on the next physics step.
+		if (jump) {
 
+			jump = false;
 			anim.SetBool ("Jump", true);
 
 			rigi.AddForce (transform.up * jumpForce);
