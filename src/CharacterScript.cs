@@ -105,15 +105,15 @@ public class CharacterScript : MonoBehaviour {
 		// Weapon 1, 3 and 4 fire after a delay; 0 and 2 fire nothing here.
 		if (wp == 1) {
 						
-			StartCoroutine (paricleFire ());
+			StartCoroutine (particleFire ());
 
 		
 		}
 		if (wp == 3) {
-			StartCoroutine (paricleFire1 ());
+			StartCoroutine (particleFire1 ());
 		}
 		else if (wp == 4) {
-			StartCoroutine (paricleFire2 ());
+			StartCoroutine (particleFire2 ());
 		}
 
 	}
@@ -122,7 +122,7 @@ public class CharacterScript : MonoBehaviour {
 		
 		Particelon.SetActive (true);
 
-		StartCoroutine (particleDestro3 ());
+		StartCoroutine (particleDestroy ());
 	
 	}
 
@@ -130,14 +130,14 @@ public class CharacterScript : MonoBehaviour {
 	/// Each effect is hidden again after a fixed time: Particelon after 1 second, Particelon1 after
 	/// 3 and Particelon2 after 3.5.
 	/// </summary>
-	IEnumerator particleDestroy () {
+	IEnumerator particleDestroy1 () {
 	
 		yield return new WaitForSeconds (3f);
 		Particelon1.SetActive (false);
 
 	}
 
-	IEnumerator particleDestro3 () {
+	IEnumerator particleDestroy () {
 	
 		yield return new WaitForSeconds (1f);
 		Particelon.SetActive (false);
@@ -145,7 +145,7 @@ public class CharacterScript : MonoBehaviour {
 
 	}
 
-	IEnumerator particleDestroy1 () {
+	IEnumerator particleDestroy2 () {
 	
 		yield return new WaitForSeconds (3.5f);
 		Particelon2.SetActive (false);
@@ -157,7 +157,7 @@ public class CharacterScript : MonoBehaviour {
 		
 		Particelon1.SetActive (true);
 
-		StartCoroutine (particleDestroy ());
+		StartCoroutine (particleDestroy1 ());
 	
 	}
 
@@ -165,7 +165,7 @@ public class CharacterScript : MonoBehaviour {
 		
 		Particelon2.SetActive (true);
 
-		StartCoroutine (particleDestroy1 ());
+		StartCoroutine (particleDestroy2 ());
 	
 	}
 
@@ -173,20 +173,20 @@ public class CharacterScript : MonoBehaviour {
 	/// The 1.85 second wait before each effect appears is counted in scaled time, so it stops while
 	/// time is frozen.
 	/// </summary>
-	IEnumerator paricleFire () {
+	IEnumerator particleFire () {
 		
 		yield return new WaitForSeconds (1.85f);
 		shoot1 ();
 	}
 
-	IEnumerator paricleFire1() {
+	IEnumerator particleFire1() {
 		
 		yield return new WaitForSeconds (1.85f);
 		shoot2 ();
 
 	}
 
-	IEnumerator paricleFire2() {
+	IEnumerator particleFire2() {
 		
 		yield return new WaitForSeconds (1.85f);
 		shoot3 ();
