@@ -34,9 +34,9 @@ public class CarScript : MonoBehaviour {
 	public void CarDamage(float amount, Vector3 hitpoint){
 	
 		cur_health -= amount;
-		float health0 = (cur_health / health);
-		Debug.Log (health0);
-		if (health0 <= 0 && !isDead) {
+		float healthFraction = (cur_health / health);
+		Debug.Log (healthFraction);
+		if (healthFraction <= 0 && !isDead) {
 		
 			isDead = true;
 			ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
@@ -44,7 +44,7 @@ public class CarScript : MonoBehaviour {
 			youLose.SetActive(true);
 		}
 
-		HealthBarControl (health0);
+		HealthBarControl (healthFraction);
 	}
 
 	public void HealthBarControl( float myHealth ){
